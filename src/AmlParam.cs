@@ -35,7 +35,7 @@ namespace AutoMate.Plugins
         /// <summary>The value of the named parameter, <paramref name="defaultValue"/> when absent.</summary>
         public abstract string GetString(string name, string defaultValue);
 
-        /// <summary>Adds the named parameter or replaces its value.</summary>
+        /// <summary>Adds the named parameter or replaces its value; a <c>null</c> value removes it.</summary>
         public abstract void Set(string name, string value);
 
         /// <summary>Renames the legacy parameters named by the action's <see cref="ParameterMapAttribute"/>s.</summary>

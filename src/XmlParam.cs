@@ -122,7 +122,13 @@ namespace AutoMate.Plugins
         public override void Set(string name, string value)
         {
             int i = IndexOf(name);
-            if (i < 0)
+            if (value == null)
+            {
+                // an absent value, as GetString gives it, is no parameter
+                if (i >= 0)
+                    mAttributes.RemoveAt(i);
+            }
+            else if (i < 0)
                 mAttributes.Add(new XAttribute(name, value));
             else
                 mAttributes[i].Value = value;

@@ -93,7 +93,10 @@ namespace AutoMate.Plugins.Tests
             Assert.Null(p.GetString("DEST"));
             Assert.Equal("b", p.GetString("DEST", "b"));
             p.Set("source", "c");
+            p.Set("DEST", null);
             Assert.Equal("<AMFILE activity=\"copy\" Source=\"c\" />", p.Markup);
+            p.Set("Source", null);
+            Assert.False(p.Has("SOURCE"));
 
             Assert.Null(AmPluginComponent.CreateParam("<AMBEEP />").ActivityId);
             Assert.Equal("/AMLOOP", AmPluginComponent.CreateParam("</AMLOOP>").ActionTag);
