@@ -100,9 +100,15 @@ namespace AutoMate.Plugins
             }
         }
 
+        // parameter names compare case-insensitively
+        private static bool IsNamed(XAttribute a, string name)
+        {
+            return String.Equals(a.Name.LocalName, name, StringComparison.InvariantCultureIgnoreCase);
+        }
+
         private int IndexOf(string name)
         {
-            return mAttributes.FindIndex(a => String.Equals(a.Name.LocalName, name, StringComparison.InvariantCultureIgnoreCase));
+            return mAttributes.FindIndex(a => IsNamed(a, name));
         }
 
         /// <inheritdoc />
@@ -181,7 +187,7 @@ namespace AutoMate.Plugins
         /// <inheritdoc />
         public override void ClearBinderAttributes()
         {
-            mAttributes.RemoveAll(a => !String.Equals(a.Name.LocalName, ParamActivity, StringComparison.InvariantCultureIgnoreCase));
+            mAttributes.RemoveAll(a => !IsNamed(a, ParamActivity));
         }
     }
 }
