@@ -299,10 +299,11 @@ namespace AutoMate.Plugins
 		{
 			string title = GetMetadata().GetResourcedProperty("TitleResource");
             string keyPath = null;
-            if (Plugin.Component.HostSuite == AppSuite.AutoMate) {
+            var suite = Plugin.Component != null ? Plugin.Component.HostSuite : AppSuite.AutoMate;
+            if (suite == AppSuite.AutoMate) {
                 keyPath = string.Format("Software\\AutoMate\\{0}\\Actions\\{1}", "AutoMate 10", title);
             }
-            else if (Plugin.Component.HostSuite == AppSuite.BPA) {
+            else if (suite == AppSuite.BPA) {
                 keyPath = string.Format("Software\\AutoMate\\{0}\\Actions\\{1}", "Automate BPA Agent 10", title);
             }
 

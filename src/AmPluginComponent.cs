@@ -499,6 +499,9 @@ namespace AutoMate.Plugins
                                 return updated;
                         }
                     }
+
+                    if (!String.IsNullOrWhiteSpace(updated))
+                        return updated;
                 }
             }
             return String.Empty;
@@ -571,8 +574,8 @@ namespace AutoMate.Plugins
 
             try
             {
-                EventLog elog = new EventLog(LogName, LogMachine, LogSource);
-                elog.WriteEntry(message, EventLogEntryType.Error, eventId);
+                using (EventLog elog = new EventLog(LogName, LogMachine, LogSource))
+                    elog.WriteEntry(message, EventLogEntryType.Error, eventId);
             }
             catch
             {

@@ -408,7 +408,8 @@ namespace AutoMate.Plugins.ActiveAccessibility
                     if (this.ChildId != 0)
                         return new AAObject(this.IAcc, 0, this.WindowHandle);
 
-                    return null;
+                    var parent = this.IAcc.accParent as IAccessible;
+                    return (parent != null) ? new AAObject(parent, 0, this.WindowHandle) : null;
                 }
                 catch
                 {
@@ -559,12 +560,12 @@ namespace AutoMate.Plugins.ActiveAccessibility
             if (IAcc == null) 
                 return (o.IAcc == null);
 
-            return IAcc.Equals(o.IAcc);
+            return IAcc.Equals(o.IAcc) && ChildId == o.ChildId;
         }
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (IAcc == null ? 0 : IAcc.GetHashCode()) ^ ChildId;
         }
 
         #endregion

@@ -305,7 +305,7 @@ namespace AutoMate.Plugins.ActiveAccessibility {
         /// <summary>STATE = HasPopup</summary>
         SYSTEM_HAS_POPUP = 0x40000000,
         /// <summary>STATE = Valid?</summary>
-        SYSTEM_VALID = 0x3fffffff,
+        SYSTEM_VALID = 0x7fffffff,
     }
 
     /// <summary>Flags for the type of text output.</summary>

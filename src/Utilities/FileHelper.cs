@@ -20,18 +20,18 @@ public class FileHelper
                     if (int.TryParse(sAfterLast_, out iNo))
                     {
                         iNo += 1;
-                        fName = $@"{Path.GetDirectoryName(fName)}\{fName_woext.Substring(0, iLast_)}_{iNo}{Path.GetExtension(fName)}";
+                        fName = Path.Combine(Path.GetDirectoryName(fName), $"{fName_woext.Substring(0, iLast_)}_{iNo}{Path.GetExtension(fName)}");
                         if (File.Exists(fName) == false) bContinue = true;
                     }
                     else
                     {
-                        fName = $@"{Path.GetDirectoryName(fName)}\{fName_woext}_1{Path.GetExtension(fName)}";
+                        fName = Path.Combine(Path.GetDirectoryName(fName), $"{fName_woext}_1{Path.GetExtension(fName)}");
                         if (File.Exists(fName) == false) bContinue = true;
                     }
                 }
                 else
                 {
-                    fName = $@"{Path.GetDirectoryName(fName)}\{fName_woext}_1{Path.GetExtension(fName)}";
+                    fName = Path.Combine(Path.GetDirectoryName(fName), $"{fName_woext}_1{Path.GetExtension(fName)}");
                     if (File.Exists(fName) == false) bContinue = true;
                 }
             }

@@ -32,6 +32,11 @@ namespace AutoMate.Plugins.Tests
                 using (RegistryKey key = file.GetRegistryKey(true))
                     key.SetValue(null, "kept");
                 Assert.Equal("kept", Registry.CurrentUser.GetDefaultValue(path));
+                // a plugin info that no component holds: the AutoMate key
+                var loose = new TestPluginInfo();
+                loose.Initialize(null);
+                using (RegistryKey key = loose.GetAction("AmFile").GetRegistryKey(false))
+                    Assert.Equal("kept", key.GetValue(null));
                 Assert.Null(Registry.CurrentUser.GetDefaultValue(path + @"\Missing"));
             }
             finally

@@ -65,6 +65,8 @@ namespace AutoMate.Plugins.Tests
             Assert.Equal("", host.UpgradeAML(legacy, 10, 0, 0, callback));
             // a current step that the binder leaves as it is
             Assert.Equal("", host.UpgradeAML("<AMLOGIN ACTIVITY=\"login\" USER=\"bob\" PASSWORD=\"plain\" />", 9, 0, 0, callback));
+            // the action's own upgrade holds at any version
+            Assert.Equal("<AMFILE ACTIVITY=\"copy\" OVERWRITE=\"true\" />", host.UpgradeAML("<AMFILE ACTIVITY=\"copy\" OVERWRITE=\"yes\" />", 10, 0, 0, callback));
         }
 
         [Fact]

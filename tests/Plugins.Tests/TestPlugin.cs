@@ -36,6 +36,10 @@ namespace AutoMate.Plugins.Tests
     {
         protected override Type[] GetActivityOrder() =>
             new[] { typeof(CopyActivity), typeof(MoveActivity), typeof(FilesLoopActivity), typeof(FileExistsActivity), typeof(PauseActivity) };
+
+        // an old value that every version of the markup may still hold
+        public override string UpgradeAML(string strTagline, int MajorVersion, int MinorVersion, int ReleaseVersion) =>
+            strTagline.Contains("OVERWRITE=\"yes\"") ? strTagline.Replace("OVERWRITE=\"yes\"", "OVERWRITE=\"true\"") : string.Empty;
     }
 
     public class FileBinder : IDataBinder

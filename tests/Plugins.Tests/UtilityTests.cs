@@ -52,9 +52,8 @@ namespace AutoMate.Plugins.Tests
                 File.WriteAllText(report, "");
                 File.WriteAllText(Path.Combine(dir, "report_1.txt"), "");
                 File.WriteAllText(Path.Combine(dir, "my_notes.txt"), "");
-                // the SDK writes Windows paths, which Mono maps with MONO_IOMAP=all
-                Assert.Equal(Path.Combine(dir, "report_2.txt"), FileHelper.GetUniqueFileName(report).Replace('\\', '/'));
-                Assert.Equal(Path.Combine(dir, "my_notes_1.txt"), FileHelper.GetUniqueFileName(Path.Combine(dir, "my_notes.txt")).Replace('\\', '/'));
+                Assert.Equal(Path.Combine(dir, "report_2.txt"), FileHelper.GetUniqueFileName(report));
+                Assert.Equal(Path.Combine(dir, "my_notes_1.txt"), FileHelper.GetUniqueFileName(Path.Combine(dir, "my_notes.txt")));
             }
             finally
             {
