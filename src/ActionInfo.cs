@@ -301,10 +301,10 @@ namespace AutoMate.Plugins
             string keyPath = null;
             var suite = Plugin.Component != null ? Plugin.Component.HostSuite : AppSuite.AutoMate;
             if (suite == AppSuite.AutoMate) {
-                keyPath = string.Format("Software\\AutoMate\\{0}\\Actions\\{1}", "AutoMate 10", title);
+                keyPath = string.Format(AmPluginComponent.ActionRegistryKey_f, AmPluginComponent.AutoMateRegistryPath, title);
             }
             else if (suite == AppSuite.BPA) {
-                keyPath = string.Format("Software\\AutoMate\\{0}\\Actions\\{1}", "Automate BPA Agent 10", title);
+                keyPath = string.Format(AmPluginComponent.ActionRegistryKey_f, AmPluginComponent.BPARegistryPath, title);
             }
 
             if (keyPath == null)

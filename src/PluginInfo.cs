@@ -287,7 +287,7 @@ namespace AutoMate.Plugins
                     return action.DefaultActivity;
                 }
             }
-            else if (String.Equals(p.ActionTag, "AMLOOP", StringComparison.InvariantCultureIgnoreCase))
+            else if (String.Equals(p.ActionTag, ActionInfo.LoopingActionId, StringComparison.InvariantCultureIgnoreCase))
             {
                 if (p.ActivityId != null)
                 {
@@ -316,7 +316,7 @@ namespace AutoMate.Plugins
                 }
                 return null;
             }
-            else if (String.Equals(p.ActionTag, "AMIF", StringComparison.InvariantCultureIgnoreCase))
+            else if (String.Equals(p.ActionTag, ActionInfo.ConditionalActionId, StringComparison.InvariantCultureIgnoreCase))
             {
                 if (p.ActivityId != null)
                 {
@@ -345,7 +345,7 @@ namespace AutoMate.Plugins
                 }
                 return null;
             }
-            else if (String.Equals(p.ActionTag, "/AMLOOP", StringComparison.InvariantCultureIgnoreCase))
+            else if (String.Equals(p.ActionTag, ActionInfo.EndLoopingActionId, StringComparison.InvariantCultureIgnoreCase))
             {
                 foreach (ActionInfo action in this.Actions)
                 {
@@ -363,7 +363,7 @@ namespace AutoMate.Plugins
                 }
                 return null;
             }
-            else if (String.Equals(p.ActionTag, "/AMIF", StringComparison.InvariantCultureIgnoreCase))
+            else if (String.Equals(p.ActionTag, ActionInfo.EndConditionalActionId, StringComparison.InvariantCultureIgnoreCase))
             {
                 foreach (ActionInfo action in this.Actions)
                 {
@@ -449,7 +449,7 @@ namespace AutoMate.Plugins
             if (String.IsNullOrEmpty(activityIdOrName))
                 return null;
 
-            if (String.Equals("AMLOOP", idOrTag, StringComparison.InvariantCultureIgnoreCase))
+            if (String.Equals(ActionInfo.LoopingActionId, idOrTag, StringComparison.InvariantCultureIgnoreCase))
             {
                 foreach (ActionInfo act in this.mActions.Values)
                 {
@@ -461,7 +461,7 @@ namespace AutoMate.Plugins
                     }
                 }
             }
-            else if (String.Equals("AMIF", idOrTag, StringComparison.InvariantCultureIgnoreCase))
+            else if (String.Equals(ActionInfo.ConditionalActionId, idOrTag, StringComparison.InvariantCultureIgnoreCase))
             {
                 foreach (ActionInfo act in this.mActions.Values)
                 {
