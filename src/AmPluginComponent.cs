@@ -54,8 +54,6 @@ namespace AutoMate.Plugins
         protected AmPluginComponent()
         {
             Info = null;
-            Stopwatch sw = new Stopwatch();
-            sw.Start();
             Initialize();
         }
 

@@ -150,7 +150,7 @@ namespace AutoMate.Plugins
             FieldInfo[] values = enumType.GetFields(BindingFlags.Static | BindingFlags.Public);
             foreach (FieldInfo fi in values)
             {
-                if (!enumEnum((IConvertible)fi.GetValue((object)null), fi))
+                if (!enumEnum((IConvertible)fi.GetValue(null), fi))
                     break;
             }
         }

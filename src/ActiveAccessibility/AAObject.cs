@@ -656,7 +656,7 @@ namespace AutoMate.Plugins.ActiveAccessibility
                             item.iSubItem = column;
                             item.cchTextMax = 512;
                             System.Runtime.InteropServices.Marshal.StructureToPtr(item, itemPtr, false);
-                            System.Runtime.InteropServices.Marshal.Copy(itemPtr, buffer, 0, (int)size);
+                            System.Runtime.InteropServices.Marshal.Copy(itemPtr, buffer, 0, size);
                             UIntPtr nc = new UIntPtr();
                             Api.WriteProcessMemory(
                                 process,
