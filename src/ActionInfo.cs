@@ -150,8 +150,8 @@ namespace AutoMate.Plugins
 			if (actAttr == null)
 				return null;
 
-			var actAttr2 = AmPluginComponent.GetFirstAttribute<ActivityMetadataAttribute>(activityType);
-			if (actAttr2 == null) {
+			var metadataAttr = AmPluginComponent.GetFirstAttribute<ActivityMetadataAttribute>(activityType);
+			if (metadataAttr == null) {
                 Debug.WriteLine(activityType.Name + " is missing activity metadata");
 				return null;
 			}
@@ -159,7 +159,7 @@ namespace AutoMate.Plugins
             var suite = AppSuite.AutoMate;
             if (this.Plugin.Component != null)
                 suite = this.Plugin.Component.HostSuite;
-            if ((actAttr2.SupportedSuite & suite) == 0) {
+            if ((metadataAttr.SupportedSuite & suite) == 0) {
 				return null;
 			}
 

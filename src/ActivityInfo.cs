@@ -80,7 +80,7 @@ namespace AutoMate.Plugins
                 string[] strs = k.Split(',');
 
                 // trim each keyword, select the ones that are not empty.
-                keywords = strs.Select(k0 => k0.Trim()).Where(k1 => k1.Length > 0);
+                keywords = strs.Select(keyword => keyword.Trim()).Where(keyword => keyword.Length > 0);
             }
             else
                 keywords = new string[0];

@@ -192,7 +192,7 @@ namespace AutoMate.Plugins
         {
             get
             {
-                List<string> sb = new List<string>();
+                List<string> ids = new List<string>();
 
                 foreach (ActionInfo act in Info.Actions)
                 {
@@ -200,11 +200,11 @@ namespace AutoMate.Plugins
                     {
                         ActivityAttribute ata = GetFirstAttribute<ActivityAttribute>(ain.GetType());
                         if (ata != null && ata.Type == ActivityType.Looping && !ata.Id.StartsWith("/"))
-                            sb.Add(ain.Id);
+                            ids.Add(ain.Id);
                     }
                 }
 
-                return String.Join(",", sb);
+                return String.Join(",", ids);
             }
             set
             {
@@ -219,7 +219,7 @@ namespace AutoMate.Plugins
         {
             get
             {
-                List<string> sb = new List<string>();
+                List<string> ids = new List<string>();
 
                 foreach (ActionInfo act in Info.Actions)
                 {
@@ -227,11 +227,11 @@ namespace AutoMate.Plugins
                     {
                         ActivityAttribute ata = GetFirstAttribute<ActivityAttribute>(ain.GetType());
                         if (ata != null && ata.Type == ActivityType.Conditional && !ata.Id.StartsWith("/"))
-                            sb.Add(ain.Id);
+                            ids.Add(ain.Id);
                     }
                 }
 
-                return String.Join(",", sb);
+                return String.Join(",", ids);
             }
             set
             {
@@ -276,11 +276,11 @@ namespace AutoMate.Plugins
                     return String.Empty;
 
                 List<string> list = new List<string>();
-                ActionMetadataAttribute act;
+                ActionMetadataAttribute ama;
                 foreach (ActionInfo ainfo in Info.Actions)
                 {
-                    act = ainfo.GetMetadata();
-                    if (act != null && (act.LicenseNeeded & LicenseType.Pro) == 0)
+                    ama = ainfo.GetMetadata();
+                    if (ama != null && (ama.LicenseNeeded & LicenseType.Pro) == 0)
                     {
                         list.Add(ainfo.Tag.ToUpper());
                     }

@@ -455,8 +455,8 @@ namespace AutoMate.Plugins
                 {
                     foreach (ActivityInfo subact in act.Activities)
                     {
-                        ActivityAttribute atts = PluginInfo.GetFirstAttribute<ActivityAttribute>(subact.GetType());
-                        if (atts != null && atts.Type == ActivityType.Looping && String.Equals(activityIdOrName, subact.Id, StringComparison.InvariantCultureIgnoreCase))
+                        ActivityAttribute ata = PluginInfo.GetFirstAttribute<ActivityAttribute>(subact.GetType());
+                        if (ata != null && ata.Type == ActivityType.Looping && String.Equals(activityIdOrName, subact.Id, StringComparison.InvariantCultureIgnoreCase))
                             return act;
                     }
                 }
@@ -467,8 +467,8 @@ namespace AutoMate.Plugins
                 {
                     foreach (ActivityInfo subact in act.Activities)
                     {
-                        ActivityAttribute atts = PluginInfo.GetFirstAttribute<ActivityAttribute>(subact.GetType());
-                        if (atts != null && atts.Type == ActivityType.Conditional && String.Equals(activityIdOrName, subact.Id, StringComparison.InvariantCultureIgnoreCase))
+                        ActivityAttribute ata = PluginInfo.GetFirstAttribute<ActivityAttribute>(subact.GetType());
+                        if (ata != null && ata.Type == ActivityType.Conditional && String.Equals(activityIdOrName, subact.Id, StringComparison.InvariantCultureIgnoreCase))
                             return act;
                     }
                 }
