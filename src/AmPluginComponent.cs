@@ -491,11 +491,6 @@ namespace AutoMate.Plugins
                                     return actupdated;
                             }
                         }
-                        else
-                        {
-                            if (!String.IsNullOrWhiteSpace(updated))
-                                return updated;
-                        }
                     }
 
                     if (!String.IsNullOrWhiteSpace(updated))
