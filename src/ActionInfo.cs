@@ -156,10 +156,7 @@ namespace AutoMate.Plugins
 				return null;
 			}
 			
-            var suite = AppSuite.AutoMate;
-            if (this.Plugin.Component != null)
-                suite = this.Plugin.Component.HostSuite;
-            if ((metadataAttr.SupportedSuite & suite) == 0) {
+            if ((metadataAttr.SupportedSuite & HostSuite) == 0) {
 				return null;
 			}
 
@@ -291,6 +288,14 @@ namespace AutoMate.Plugins
 		public ActivityInfo DefaultActivity { get; private set; }
 
 		/// <summary>
+		/// The suite that hosts the plugin; AutoMate when no component holds the plugin.
+		/// </summary>
+		private AppSuite HostSuite
+		{
+			get { return Plugin.Component != null ? Plugin.Component.HostSuite : AppSuite.AutoMate; }
+		}
+
+		/// <summary>
 		/// Gets the registry key.
 		/// </summary>
 		/// <param name="writable">if set to <c>true</c> [writable].</param>
@@ -299,7 +304,7 @@ namespace AutoMate.Plugins
 		{
 			string title = GetMetadata().GetResourcedProperty("TitleResource");
             string keyPath = null;
-            var suite = Plugin.Component != null ? Plugin.Component.HostSuite : AppSuite.AutoMate;
+            var suite = HostSuite;
             if (suite == AppSuite.AutoMate) {
                 keyPath = string.Format(AmPluginComponent.ActionRegistryKey_f, AmPluginComponent.AutoMateRegistryPath, title);
             }
