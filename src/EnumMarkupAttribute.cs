@@ -56,12 +56,10 @@ namespace AutoMate.Plugins
         {
             if (attr.ResourceClass == null)
                 return attr.Label;
-            PropertyInfo info = attr.ResourceClass.GetProperty("ResourceManager", BindingFlags.Public | BindingFlags.Static);
-            System.Resources.ResourceManager rm = (System.Resources.ResourceManager)info.GetValue(null, null);
             string key = attr.LabelResource;
             if (key == null)
                 key = EnumLabelPrefix + fi.Name;
-            return rm.GetString(key);
+            return attr.GetResourceString(key);
         }
 	}
 }

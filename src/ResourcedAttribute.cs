@@ -29,6 +29,15 @@ namespace AutoMate.Plugins
             if (key == null || ResourceClass == null)
                 return key;
 
+            return GetResourceString(key);
+        }
+
+        /// <summary>
+        /// Reads a string from the resource manager of <see cref="ResourceClass"/>.
+        /// </summary>
+        /// <param name="key">The resource key.</param>
+        protected string GetResourceString(string key)
+        {
             PropertyInfo info = ResourceClass.GetProperty("ResourceManager", BindingFlags.Public | BindingFlags.Static);
             ResourceManager rm = (ResourceManager)info.GetValue(null, null);
             return rm.GetString(key);
